@@ -1,0 +1,7 @@
+namespace haxe.root{
+	public class EntryPoint__Main {
+		public static void Main() {
+			global::haxe.root.PerfMeter.main();
+		}
+	}
+}
