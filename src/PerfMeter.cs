@@ -99,8 +99,8 @@ namespace haxe.root{
 			if ((( totalTime ) > this.updateInterval)) {
 				// Turns the running sum of squared deviations into the sample variance (divide by
 				// n-1) and stores it back in varianceAccu, so the report prints the variance and
-				// not the raw sum. With exactly one iteration in the interval the divisor is zero.
-				double sd = ((double) (global::System.Math.Sqrt(((double) (this.varianceAccu = this.varianceAccu / ( this.iterCount - 1 )) ))) );
+				// not the raw sum. With one iteration the divisor is kept at 1, so Var and SD read 0.
+				double sd = ((double) (global::System.Math.Sqrt(((double) (this.varianceAccu = this.varianceAccu / global::System.Math.Max(this.iterCount - 1, 1)) ))) );
 				double grossAverage = ((double) (( this.timeAccu / ((double) (this.iterCount) ) )) );
 				string s = ((string) (haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("PerfMeter " , this.prefix) , " Report: Iterations=" ) , haxe.lang.Runtime.toString(((object) (this.iterCount) )) ) , "\tTotal time=" ) , haxe.lang.Runtime.toString(((object) (this.timeAccu) )) ) , "\tMean (gross)=" ) , haxe.lang.Runtime.toString(((object) (grossAverage) )) ) , "\tMean (accu)=" ) , haxe.lang.Runtime.toString(((object) (this.meanAccu) )) ) , "\tVar=" ) , haxe.lang.Runtime.toString(((object) (this.varianceAccu) )) ) , "\tSD=" ) , haxe.lang.Runtime.toString(((object) (sd) )) )) );
 				global::haxe.root.Log.trace.__hx_invoke2_o(0.0, s, 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"iterEnd", "PerfMeter", "PerfMeter.hx"}, new int[]{1981972957}, new double[]{77.0}));

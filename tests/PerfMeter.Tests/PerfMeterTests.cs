@@ -34,14 +34,15 @@ namespace PerfMeter.Tests{
 			}
 		}
 		[Theory]
-		[InlineData(true)]
-		[InlineData(false)]
-		public void TimedLoopTracesOneReportAndStartsOver(bool writeToFile) {
+		[InlineData(true, 50)]
+		[InlineData(false, 50)]
+		[InlineData(false, 400)]
+		public void TimedLoopTracesOneReportAndStartsOver(bool writeToFile, int sleep) {
 			global::haxe.root.PerfMeter meter = new global::haxe.root.PerfMeter("Unit", new Null<double>(0.3, true), new Null<bool>(writeToFile, true));
 			int n = 0;
 			while (this.output.ToString().Length == 0 && n < 100) {
 				meter.iterStart();
-				System.Threading.Thread.Sleep(50);
+				System.Threading.Thread.Sleep(sleep);
 				meter.iterEnd();
 				n++;
 			}
@@ -49,7 +50,8 @@ namespace PerfMeter.Tests{
 			Match m = Regex.Match(line, @"^PerfMeter\.hx:77: (PerfMeter Unit Report: Iterations=(?<n>\d+)\tTotal time=(?<total>\S+)\tMean \(gross\)=(?<gross>\S+)\tMean \(accu\)=(?<accu>\S+)\tVar=(?<var>\S+)\tSD=(?<sd>\S+))$");
 			Assert.True(m.Success, line);
 			Assert.Equal(n, int.Parse(m.Groups["n"].Value));
-			Assert.True(number(m, "total") >= n * 0.05 - 1e-3, line);
+			Assert.True(number(m, "total") >= n * sleep / 1000.0 - 1e-3, line);
+			Assert.True(number(m, "var") >= 0, line);
 			Assert.Equal(number(m, "sd") * number(m, "sd"), number(m, "var"), 12);
 			Assert.Equal(number(m, "accu"), number(m, "gross"), 12);
 			string[] files = Directory.GetFiles(".", "PerfMeter-Unit-*.txt");
