@@ -79,13 +79,13 @@ namespace haxe.root{
 		public virtual  void _accumulate(double sample) {
 			this.timeAccu += sample;
 			// Welford's online update: the deviation from the previous mean, taken before meanAccu
-			// moves. The variance term on line 72 needs this old deviation times the deviation
+			// moves. The variance term below needs this old deviation times the deviation
 			// from the new mean; samples 1 and 3 give mean 2 and a sum of squares of 1*2 = 2.
-			double oldMean = ((double) (( sample - this.meanAccu )) );
+			double delta = ((double) (( sample - this.meanAccu )) );
 			// Divides by iterCount, so iterEnd must increment the count before calling this. With
 			// a count of zero the mean becomes infinite or NaN.
-			this.meanAccu += (( oldMean / ((double) (this.iterCount) ) ));
-			this.varianceAccu += (( oldMean * ((double) (( sample - this.meanAccu )) ) ));
+			this.meanAccu += (( delta / ((double) (this.iterCount) ) ));
+			this.varianceAccu += (( delta * ((double) (( sample - this.meanAccu )) ) ));
 		}
 		public virtual  void iterEnd() {
 			double iterEndTime = ((double) (global::Sys.time()) );
