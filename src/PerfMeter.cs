@@ -21,16 +21,14 @@ namespace haxe.root{
 			__hx_this.iterCount = ((int) (0) );
 			// When writeToFile is not given, the default is true, so every report is also saved to
 			// a file unless false is passed.
-			bool __temp_writeToFile118 = !writeToFile.hasValue;
-			if (__temp_writeToFile118){
+			if (!writeToFile.hasValue){
 				__hx_this.writeToFile = true;
 			}
 			else {
 				__hx_this.writeToFile = writeToFile.value;
 			}
 			// When updateInterval is not given, it defaults to 1.0 second between reports.
-			bool __temp_updateInterval119 = !updateInterval.hasValue;
-			if (__temp_updateInterval119){
+			if (!updateInterval.hasValue){
 				__hx_this.updateInterval = 1.0;
 			}
 			else {
@@ -49,7 +47,6 @@ namespace haxe.root{
 				// Pauses for a random 100 to 900 ms. 0.1 + r*0.8 seconds is scaled to whole
 				// milliseconds, for example r = 0.5 gives 500 ms.
 				global::System.Threading.Thread.Sleep(((int) (((((0.1) + (((double) (global::haxe.root.Math.rand.NextDouble()) ) * 0.8))) * 1000) ) ));
-				double __temp_iterTime121 = ((double) (global::Sys.time()) );
 				perfMeter.iterEnd();
 				double curTime = ((double) (global::Sys.time()) );
 				// The elapsed time is checked after iterEnd, so the final iteration is always
@@ -104,8 +101,7 @@ namespace haxe.root{
 				double grossAverage = ((double) (( this.timeAccu / ((double) (this.iterCount) ) )) );
 				string s = ((string) (haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("PerfMeter " , this.prefix) , " Report: Iterations=" ) , haxe.lang.Runtime.toString(((object) (this.iterCount) )) ) , "\tTotal time=" ) , haxe.lang.Runtime.toString(((object) (this.timeAccu) )) ) , "\tMean (gross)=" ) , haxe.lang.Runtime.toString(((object) (grossAverage) )) ) , "\tMean (accu)=" ) , haxe.lang.Runtime.toString(((object) (this.meanAccu) )) ) , "\tVar=" ) , haxe.lang.Runtime.toString(((object) (this.varianceAccu) )) ) , "\tSD=" ) , haxe.lang.Runtime.toString(((object) (sd) )) )) );
 				global::haxe.root.Log.trace.__hx_invoke2_o(0.0, s, 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"iterEnd", "PerfMeter", "PerfMeter.hx"}, new int[]{1981972957}, new double[]{77.0}));
-				bool __temp_writeToFile124 = this.writeToFile;
-				if (__temp_writeToFile124) {
+				if (this.writeToFile) {
 					// The name holds the end time of the last iteration, so each report goes to
 					// its own file. Two reports with the same prefix and the same time string
 					// would write to the same name.
