@@ -14,11 +14,11 @@ namespace haxe.root{
 		/// call as the start of an interval.
 		/// </summary>
 		public static void __hx_ctor__PerfMeter(global::haxe.root.PerfMeter __hx_this,string prefix,Null<double> updateInterval,Null<bool> writeToFile){
-			__hx_this.varianceAccu = ((double) (0) );
-			__hx_this.meanAccu = ((double) (0) );
-			__hx_this.timeAccu = ((double) (0) );
-			__hx_this.firstIterTime = ((double) (0) );
-			__hx_this.iterCount = ((int) (0) );
+			__hx_this.varianceAccu = 0.0;
+			__hx_this.meanAccu = 0.0;
+			__hx_this.timeAccu = 0.0;
+			__hx_this.firstIterTime = 0.0;
+			__hx_this.iterCount = 0;
 			// When writeToFile is not given, the default is true, so every report is also saved to
 			// a file unless false is passed.
 			if (!writeToFile.hasValue){
@@ -37,18 +37,18 @@ namespace haxe.root{
 			__hx_this.prefix = prefix;
 		}
 		public static void main() {
-			double duration = ((double) (30) );
+			double duration = 30.0;
 			// Reports every 5 seconds with the default file writing turned on, so a 30-second run
 			// writes about five or six report files.
-			global::haxe.root.PerfMeter perfMeter = new global::haxe.root.PerfMeter(((string) ("LocalTest") ), new Null<double>(5.0, true), default(Null<bool>));
+			global::haxe.root.PerfMeter perfMeter = new global::haxe.root.PerfMeter("LocalTest", new Null<double>(5.0, true), default(Null<bool>));
 			double startTime = global::Sys.time();
 			while (true){
 				perfMeter.iterStart();
 				// Pauses for a random 100 to 900 ms. 0.1 + r*0.8 seconds is scaled to whole
 				// milliseconds, for example r = 0.5 gives 500 ms.
-				global::System.Threading.Thread.Sleep(((int) (((((0.1) + (((double) (global::haxe.root.Math.rand.NextDouble()) ) * 0.8))) * 1000) ) ));
+				global::System.Threading.Thread.Sleep((int) ((0.1 + global::haxe.root.Math.rand.NextDouble() * 0.8) * 1000));
 				perfMeter.iterEnd();
-				double curTime = ((double) (global::Sys.time()) );
+				double curTime = global::Sys.time();
 				// The elapsed time is checked after iterEnd, so the final iteration is always
 				// measured before the loop stops.
 				if ((( curTime - startTime ) > duration)) {
@@ -66,7 +66,7 @@ namespace haxe.root{
 		public  int iterCount;
 		public  bool writeToFile;
 		public virtual  void iterStart() {
-			this.iterTimeStart = ((double) (global::Sys.time()) );
+			this.iterTimeStart = global::Sys.time();
 			// A zero firstIterTime marks the start of a new reporting interval. It is zero after
 			// construction and after each report, so the next iterStart stamps the interval start.
 			if ((( this.firstIterTime ) == 0)) {
@@ -78,18 +78,18 @@ namespace haxe.root{
 			// Welford's online update: the deviation from the previous mean, taken before meanAccu
 			// moves. The variance term below needs this old deviation times the deviation
 			// from the new mean; samples 1 and 3 give mean 2 and a sum of squares of 1*2 = 2.
-			double delta = ((double) (( sample - this.meanAccu )) );
+			double delta = sample - this.meanAccu;
 			// Divides by iterCount, so iterEnd must increment the count before calling this. With
 			// a count of zero the mean becomes infinite or NaN.
-			this.meanAccu += (( delta / ((double) (this.iterCount) ) ));
-			this.varianceAccu += (( delta * ((double) (( sample - this.meanAccu )) ) ));
+			this.meanAccu += delta / this.iterCount;
+			this.varianceAccu += delta * ( sample - this.meanAccu );
 		}
 		public virtual  void iterEnd() {
-			double iterEndTime = ((double) (global::Sys.time()) );
-			double iterTime = ((double) (( iterEndTime - this.iterTimeStart )) );
+			double iterEndTime = global::Sys.time();
+			double iterTime = iterEndTime - this.iterTimeStart;
 			++this.iterCount;
 			this._accumulate(iterTime);
-			double totalTime = ((double) (( iterEndTime - this.firstIterTime )) );
+			double totalTime = iterEndTime - this.firstIterTime;
 			// Reports only once the time since the interval's first iterStart exceeds
 			// updateInterval seconds. Idle time between iterations counts toward it, while
 			// timeAccu counts only measured iteration time.
@@ -97,15 +97,15 @@ namespace haxe.root{
 				// Turns the running sum of squared deviations into the sample variance (divide by
 				// n-1) and stores it back in varianceAccu, so the report prints the variance and
 				// not the raw sum. With one iteration the divisor is kept at 1, so Var and SD read 0.
-				double sd = ((double) (global::System.Math.Sqrt(((double) (this.varianceAccu = this.varianceAccu / global::System.Math.Max(this.iterCount - 1, 1)) ))) );
-				double grossAverage = ((double) (( this.timeAccu / ((double) (this.iterCount) ) )) );
-				string s = ((string) (haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("PerfMeter " , this.prefix) , " Report: Iterations=" ) , haxe.lang.Runtime.toString(((object) (this.iterCount) )) ) , "\tTotal time=" ) , haxe.lang.Runtime.toString(((object) (this.timeAccu) )) ) , "\tMean (gross)=" ) , haxe.lang.Runtime.toString(((object) (grossAverage) )) ) , "\tMean (accu)=" ) , haxe.lang.Runtime.toString(((object) (this.meanAccu) )) ) , "\tVar=" ) , haxe.lang.Runtime.toString(((object) (this.varianceAccu) )) ) , "\tSD=" ) , haxe.lang.Runtime.toString(((object) (sd) )) )) );
+				double sd = global::System.Math.Sqrt(this.varianceAccu = this.varianceAccu / global::System.Math.Max(this.iterCount - 1, 1));
+				double grossAverage = this.timeAccu / this.iterCount;
+				string s = haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("PerfMeter " , this.prefix) , " Report: Iterations=" ) , haxe.lang.Runtime.toString(this.iterCount) ) , "\tTotal time=" ) , haxe.lang.Runtime.toString(this.timeAccu) ) , "\tMean (gross)=" ) , haxe.lang.Runtime.toString(grossAverage) ) , "\tMean (accu)=" ) , haxe.lang.Runtime.toString(this.meanAccu) ) , "\tVar=" ) , haxe.lang.Runtime.toString(this.varianceAccu) ) , "\tSD=" ) , haxe.lang.Runtime.toString(sd) );
 				global::haxe.root.Log.trace.__hx_invoke2_o(0.0, s, 0.0, new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"iterEnd", "PerfMeter", "PerfMeter.hx"}, new int[]{1981972957}, new double[]{77.0}));
 				if (this.writeToFile) {
 					// The name holds the end time of the last iteration, so each report goes to
 					// its own file. Two reports with the same prefix and the same time string
 					// would write to the same name.
-					string outputFilename = ((string) (haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("PerfMeter-" , this.prefix) , "-" ) , haxe.lang.Runtime.toString(((object) (iterEndTime) )) ) , ".txt" )) );
+					string outputFilename = haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("PerfMeter-" , this.prefix) , "-" ) , haxe.lang.Runtime.toString(iterEndTime) ) , ".txt" );
 					// Opens the file in text mode (binary flag false). Flush and close follow, so
 					// the report is written out before the next interval begins.
 					global::sys.io.FileOutput output = global::sys.io.File.write(outputFilename, new Null<bool>(false, true));
